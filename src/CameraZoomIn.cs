@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CameraZoomIn : MonoBehaviour {
+
+	public bool isZoomed;
+	public GameObject touchToLookAround;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class menus : MonoBehaviour {
+
+	public AudioSource btnClicked;
+}
