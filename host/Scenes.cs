@@ -64,7 +64,7 @@ public static class Scenes {
 		hud.bulletPrefab.AddComponent<BulletScript> ();
 		hud.GamePlayObjects = new[] { new GameObject ("gamePlayObject") };
 		Fill (hud);
-		foreach (GameObject later in new[] { hud.pauseScreen, hud.levelComplete, hud.levelFailed, hud.timesUp, hud.rateScreen, hud.crosshair, hud.crossHair, hud.ObjThrowBtn, hud.pauseBtn, hud.miniMap })
+		foreach (GameObject later in new[] { hud.pauseScreen, hud.levelComplete, hud.levelFailed, hud.timesUp, hud.rateScreen, hud.crosshair, hud.crossHair, hud.ObjThrowBtn, hud.pauseBtn, hud.miniMap, hud.lookText, hud.moveText })
 			later.SetActive (false);
 
 		GameObject fader = new GameObject ("fader");

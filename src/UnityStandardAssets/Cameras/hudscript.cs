@@ -104,6 +104,7 @@ public class hudscript : MonoBehaviour
 		StartCoroutine(MissionDetailsCameraDisable());
 		lookText.SetActive(true);
 		moveText.SetActive (true);
+		StartCoroutine (touchDisplayDisable ());
 			    MoPubAds.hideBanner();
 
         // Static state survives scene loads, so it is reset here to start every level in robot
@@ -350,6 +351,7 @@ public class hudscript : MonoBehaviour
 
 	/* player health bar */
 	public void UpdatHealthBar(float currentHealth){
+		healthBar.fillAmount = currentHealth / totalHealth;
 		if (currentHealth <= 0) {
 			StopCoroutine (timer ());
 		}
