@@ -167,7 +167,10 @@ namespace UnityEngine {
 	}
 
 	public class AudioSource : Behaviour {
+		public bool isPlaying;
+
 		public void Play () {
+			isPlaying = true;
 			EngineLoop.Show ("sound: " + name);
 		}
 	}
@@ -200,15 +203,16 @@ namespace UnityEngine {
 	public class Animator : Behaviour {
 		/// <summary>The state playing now; the host or a test sets it.</summary>
 		public string state = "Idle";
-		public Dictionary<string, object> parameters = new Dictionary<string, object> ();
+		public Dictionary<string, bool> bools = new Dictionary<string, bool> ();
+		public List<string> triggers = new List<string> ();
 
 		public void SetBool (string param, bool value) {
-			parameters[param] = value;
+			bools[param] = value;
 			EngineLoop.Show ("animator: " + name + " " + param + " = " + value);
 		}
 
 		public void SetTrigger (string param) {
-			parameters[param] = true;
+			triggers.Add (param);
 			EngineLoop.Show ("animator: " + name + " " + param);
 		}
 
