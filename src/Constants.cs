@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// State shared across scenes: the level, character and bike chosen, and the kills counted against
 /// the level's totals.
