@@ -261,10 +261,6 @@ namespace UnityEngine {
 	}
 
 	public static class Debug {
-		public static void Log (object message) {
-			EngineLoop.Show ("log: " + message);
-		}
-
 		public static void LogError (object message) {
 			EngineLoop.Show ("error: " + message);
 		}
