@@ -94,6 +94,7 @@ public class JobTests {
 	[Fact]
 	public void LevelTimer () {
 		hudscript hud = Play (1);
+		PlayerPrefs.SetInt ("SoundStatus", 0);
 		EngineLoop.Run (11.5f);
 		Assert.Equal (1 - 1 / hud.totalTime, hud.timeBar.fillAmount, 3);
 		EngineLoop.Run (9);
@@ -153,6 +154,7 @@ public class JobTests {
 	[Fact]
 	public void Lose () {
 		hudscript hud = Play (1);
+		EngineLoop.Run (10.5f);
 		RCC_AICarController car = Object.FindObjectOfType<RCC_AICarController> ();
 		car.enabled = true;
 		hud.playerGapCall ();
@@ -161,6 +163,9 @@ public class JobTests {
 		Assert.False (car.enabled);
 		hud.UpdatHealthBar (40);
 		Assert.Equal (0.4f, hud.healthBar.fillAmount, 3);
+		hud.UpdatHealthBar (0);
+		EngineLoop.Run (12);
+		Assert.False (hud.timesUp.activeSelf);
 	}
 
 	[Fact]

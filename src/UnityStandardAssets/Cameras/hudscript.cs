@@ -246,7 +246,8 @@ public class hudscript : MonoBehaviour
 		enableAI = true;
 		RCCCanvas.GetComponent<Canvas> ().enabled = true;
 
-		StartCoroutine (timer ());
+		timerRoutine = timer ();
+		StartCoroutine (timerRoutine);
 
 	}
 
@@ -285,7 +286,7 @@ public class hudscript : MonoBehaviour
 		completeSound.Play();
 		miniMap.SetActive (false);
 		MinimapCanvas.GetComponent <Canvas>().enabled = false;
-		StopCoroutine (timer());
+		StopCoroutine (timerRoutine);
 		ScoreText.text = "Cash Earned: 1000";
 		gameData.AddCoins (1000);
 		CashWallet.text = "Total Cash: " + gameData.GetCoins ().ToString ();
@@ -353,7 +354,7 @@ public class hudscript : MonoBehaviour
 	public void UpdatHealthBar(float currentHealth){
 		healthBar.fillAmount = currentHealth / totalHealth;
 		if (currentHealth <= 0) {
-			StopCoroutine (timer ());
+			StopCoroutine (timerRoutine);
 		}
 	}
 
@@ -368,6 +369,7 @@ public class hudscript : MonoBehaviour
 	}
 
 	/* time bar */
+	IEnumerator timerRoutine;
 	IEnumerator timer(){
 		remTime = totalTime;
 		while(remTime > 0){
@@ -375,11 +377,8 @@ public class hudscript : MonoBehaviour
 			remTime--;
 			UpdateTimerBar (remTime);
 		}
-		// The time-up screen only appears when sound status is 1.
-		if (gameData.GetSoundStatus () == 1) {
-			yield return new WaitForSeconds (2f);
-			TimeUpFailed ();
-		}
+		yield return new WaitForSeconds (2f);
+		TimeUpFailed ();
 	}
 
 	public void GunDrop()
