@@ -37,11 +37,6 @@ public static class gameData {
 		PlayerPrefs.SetInt ("RewardCoin", coins);
 	}
 
-	// 1 is sound on.
-	public static int GetSoundStatus () {
-		return PlayerPrefs.GetInt ("SoundStatus", 1);
-	}
-
 	public static void SetFirstTimeStatus () {
 		PlayerPrefs.SetInt ("FirstTime", 1);
 	}
