@@ -10,8 +10,8 @@ public class levelInitializer : MonoBehaviour {
 	void Update () {
 		// Runs every frame so newly unlocked levels become selectable. It needs at least
 		// GetCurrentLevel entries in levels, or indexing throws.
-		int temp = gameData.GetCurrentLevel ();
-		for(int i = 0 ; i< temp ; i++){
+		int currentLevel = gameData.GetCurrentLevel ();
+		for(int i = 0 ; i< currentLevel ; i++){
 			levels [i].GetComponent<Button>().interactable = true; 
 		}
 			
